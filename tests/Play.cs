@@ -82,6 +82,22 @@ namespace Game.Tests
             return PlayerLoop.Objects.FirstOrDefault(o => o.name == name && (match == null || match(o)));
         }
 
+        /// <summary>
+        /// A falling copy of the Game scene's drop prefab of that name, as DropsSpawn makes one.
+        /// </summary>
+        public static void Drop(string prefab)
+        {
+            UnityEngine.Object.Instantiate(Object(prefab));
+        }
+
+        /// <summary>
+        /// Whether the host's status line says that, e.g. "coins 11" or "plant 2/3".
+        /// </summary>
+        public static bool Says(string part)
+        {
+            return (Host.Status() + " |").Contains("| " + part + " |");
+        }
+
         public static int Count<T>()
         {
             return PlayerLoop.Objects.Count(o => o.GetComponent<T>() != null);
