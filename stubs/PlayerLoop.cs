@@ -92,7 +92,8 @@ namespace UnityEngine
             {
                 foreach (GameObject gameObject in Objects)
                 {
-                    // An object whose destroy is due gets only Awake, as a copy that removes itself in Awake.
+                    // An object whose destroy is due gets no Start or Update: a copy that removes itself in
+                    // its Awake never starts.
                     if (gameObject.activeInHierarchy && (message == "Awake" || gameObject.destroyAt > Time.time))
                     {
                         foreach (Component component in gameObject.components.ToArray())
