@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Example;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,6 +22,9 @@ namespace Game.Tests
         /// </summary>
         public static void Start(bool android = false)
         {
+            // The player loop holds this pool thread as the engine holds its main thread; more pool threads
+            // keep the timers of the scripts' Task.Delay from waiting for a free one.
+            ThreadPool.SetMinThreads(16, 16);
             Pause.isPause = false;
             Host.Boot(android);
         }
