@@ -18,8 +18,8 @@ public class TransitionState : State
         if (GameObject.FindGameObjectWithTag("States/Game/Transition") && GameObject.FindGameObjectWithTag("States/Game/Transition").TryGetComponent<ContainerSwitch>(out var containerSwitch)) { containerSwitch.SetContainersActive(true); }
         // Task.Delay counts real milliseconds, so the 3 seconds ignore the 5% time scale.
         await Task.Delay(3000);
-        // Moves on to play automatically once the delay elapses.
-        End();
+        // Moves on to play once the delay elapses, unless another state has taken over meanwhile.
+        if (NavigationStateMachine.State == this) { End(); }
     }
 
     public override void End()
@@ -30,7 +30,7 @@ public class TransitionState : State
     public override void End(State nextState)
     {
         Time.timeScale = 1;
-        if (GameObject.FindGameObjectWithTag("States/Game/Transition").TryGetComponent<ContainerSwitch>(out var containerSwitch)) { containerSwitch.SetContainersActive(false); }
+        if (GameObject.FindGameObjectWithTag("States/Game/Transition") && GameObject.FindGameObjectWithTag("States/Game/Transition").TryGetComponent<ContainerSwitch>(out var containerSwitch)) { containerSwitch.SetContainersActive(false); }
 
         base.End(nextState);
     }

@@ -101,6 +101,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATransitionLeftMidwayStaysLeftAndOneWithoutItsObjectStillEndsInPlay()
+        {
+            Play.StartGame();
+            CoinSystem.Instance.SumCoin(31);
+            Play.Do("key Escape");
+            PlayerLoop.Run(3.5f);
+            Assert.Equal("PauseState", Play.State);
+            Assert.True(Play.Says("panels Pause"));
+
+            Play.Do("click Continue");
+            UnityEngine.Object.Destroy(Play.Object("States/Game/Transition"));
+            CoinSystem.Instance.SumCoin(30);
+            PlayerLoop.Run(3.5f);
+            Assert.Equal("GameState", Play.State);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
         public void AJumpPastSixtyFromTheFirstStageShowsTheLastWithoutATransition()
         {
             Play.StartGame();
