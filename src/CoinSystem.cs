@@ -84,9 +84,9 @@ public class CoinSystem : MonoBehaviour
                 if (NavigationStateMachine.Instance)
                 { States.SetState(States.Index.Game_Transition); }
 
-                // After the delay this object may already be destroyed, so the SetActive calls
-                // below can run on a destroyed scene.
+                // After the delay this object may already be destroyed with its scene.
                 await System.Threading.Tasks.Task.Delay(1000);
+                if (!this) return;
             }
 
             // Needs at least three entries in _seedLevels.
@@ -103,6 +103,7 @@ public class CoinSystem : MonoBehaviour
                 { States.SetState(States.Index.Game_Transition); }
 
                 await System.Threading.Tasks.Task.Delay(1000);
+                if (!this) return;
             }
 
             _seedLevels[0].SetActive(false);

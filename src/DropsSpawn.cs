@@ -39,9 +39,7 @@ public class DropsSpawn : MonoBehaviour
             Vector2 position = transform.position;
             float randomSize = GetComponent<BoxCollider2D>().bounds.extents.x;
             position.x += Random.Range(-randomSize, randomSize);
-            // Moves the prefab asset itself before cloning, so the copy spawns at this position.
-            instance.transform.position = position;
-            Instantiate(instance);
+            Instantiate(instance).transform.position = position;
 
             // More coins give longer gaps between drops. At or below 10 coins the inspector range
             // stays in use; for example, 35 coins gives a gap of 2 to 3 s.

@@ -57,8 +57,6 @@ public class SceneChangerManager : MonoBehaviour
     {
         isSettingMainScene = true;
 
-        // Read before the load starts, so this handle may not point to a loaded scene.
-        _mainScene = SceneManager.GetSceneByBuildIndex((int)mainScene);
         AsyncOperation sceneLoad = SceneManager.LoadSceneAsync((int)mainScene, LoadSceneMode.Single);
 
         while (!sceneLoad.isDone)
@@ -67,6 +65,8 @@ public class SceneChangerManager : MonoBehaviour
             // finishes.
             await Task.Delay(1000);
         }
+
+        _mainScene = SceneManager.GetSceneByBuildIndex((int)mainScene);
 
         isSettingMainScene = false;
     }
@@ -120,7 +120,6 @@ public class SceneChangerManager : MonoBehaviour
     {
         isAddingAdditiveScenes = true;
 
-        Scene newScene = SceneManager.GetSceneByBuildIndex((int)additiveScene);
         AsyncOperation sceneLoad = SceneManager.LoadSceneAsync((int)additiveScene, LoadSceneMode.Additive);
 
         while (!sceneLoad.isDone)
@@ -128,6 +127,9 @@ public class SceneChangerManager : MonoBehaviour
             await Task.Delay(10);
             Debug.Log("Charging scene: " + (int)additiveScene + " / progress-" + sceneLoad.progress);
         }
+
+        // The scene just added is the last one loaded.
+        Scene newScene = SceneManager.GetSceneAt(SceneManager.sceneCount - 1);
 
         _additiveScenes.Add(newScene);
         isAddingAdditiveScenes = false;
