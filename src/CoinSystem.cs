@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using TMPro;
 using UnityEngine;
 
@@ -25,8 +27,7 @@ public class CoinSystem : MonoBehaviour
     }
 
     [SerializeField]
-    private System.Collections.Generic.List<GameObject> _seedLevels
-        = new System.Collections.Generic.List<GameObject>();
+    private List<GameObject> _seedLevels = new List<GameObject>();
 
     private void Awake()
     {
@@ -85,7 +86,7 @@ public class CoinSystem : MonoBehaviour
                 { States.SetState(States.Index.Game_Transition); }
 
                 // After the delay this object may already be destroyed with its scene.
-                await System.Threading.Tasks.Task.Delay(1000);
+                await Task.Delay(1000);
                 if (!this) return;
             }
 
@@ -102,7 +103,7 @@ public class CoinSystem : MonoBehaviour
                 if (NavigationStateMachine.Instance)
                 { States.SetState(States.Index.Game_Transition); }
 
-                await System.Threading.Tasks.Task.Delay(1000);
+                await Task.Delay(1000);
                 if (!this) return;
             }
 

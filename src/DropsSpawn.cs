@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,8 +9,7 @@ using UnityEngine;
 public class DropsSpawn : MonoBehaviour
 {
     [SerializeField]
-    private System.Collections.Generic.List<GameObject> _spawnList
-        = new System.Collections.Generic.List<GameObject>();
+    private List<GameObject> _spawnList = new List<GameObject>();
     [SerializeField]
     private Vector2 _spawnTime = new Vector2(0.3f, 0.5f);
 
