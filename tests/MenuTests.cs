@@ -16,7 +16,7 @@ namespace Game.Tests
             Play.Start();
 
             Assert.IsType<MenuState>(NavigationStateMachine.Instance.State);
-            Assert.Equal(0, SceneChangerManager.Instance.MainScene.buildIndex);
+            Assert.Equal((int)Scenes.Index.MainMenu, SceneChangerManager.Instance.MainScene.buildIndex);
             Assert.Equal(1, Play.Count<NavigationStateMachine>());
             Assert.Equal(1, Play.Count<SceneChangerManager>());
             Assert.True(Play.Shown("Intro"));
